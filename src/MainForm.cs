@@ -83,11 +83,12 @@ namespace SMTPMailSender
 		{
 			this.InitializeComponent();
 			logfilepath = Path.Combine(Application.StartupPath, "smtpsend.log");
+			// The default config file, replaced by -c or -config in the first pass below
+			this.configFilename = Path.Combine(Application.StartupPath, "config.conf");
 			// Parse command line arguments for config file so we can read it
 			bool silentRun = this.ParseArguments(args);
 			// Set up configSettings collection with default values
 			this.configSettings = new NameValueCollection();
-			this.configFilename = Path.Combine(Application.StartupPath, "config.conf");
 			
 			this.LoadConfig(this.configFilename);
 			// When the config has no lang key the indexer returns null, which passes this test and

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
@@ -130,15 +131,25 @@ namespace SMTPMailSender.Tests
 			}
 		}
 		
-		/// <summary>Runs body on a thread of its own, as the window's thread, and rethrows what it threw</summary>
+		private static readonly BlockingCollection<Action> uiWork = new BlockingCollection<Action>();
+		private static Thread uiThread;
+		
+		/// <summary>Runs body on the one window thread that all these tests share, as the program has one,
+		/// and rethrows what it threw (Mono's WinForms hands async completions to the first such thread)</summary>
 		public static void Ui(Action body)
 		{
+			lock (uiWork) {
+				if (uiThread == null) {
+					uiThread = new Thread(() => { foreach (Action a in uiWork.GetConsumingEnumerable()) a(); });
+					uiThread.SetApartmentState(ApartmentState.STA);
+					uiThread.IsBackground = true;
+					uiThread.Start();
+				}
+			}
 			Exception error = null;
-			Thread t = new Thread(() => { try { body(); } catch (Exception e) { error = e; } });
-			t.SetApartmentState(ApartmentState.STA);
-			t.IsBackground = true;
-			t.Start();
-			if (!t.Join(60000)) throw new TimeoutException("the window's thread did not finish");
+			ManualResetEvent done = new ManualResetEvent(false);
+			uiWork.Add(() => { try { body(); } catch (Exception e) { error = e; } done.Set(); });
+			if (!done.WaitOne(60000)) throw new TimeoutException("the window's thread did not finish");
 			if (error != null) ExceptionDispatchInfo.Capture(error).Throw();
 		}
 		
@@ -154,6 +165,13 @@ namespace SMTPMailSender.Tests
 				act(f);
 			};
 			timer.Start();
+		}
+		
+		/// <summary>Sets what a click on the label sets in lTo_MouseUp, which then shows the address
+		/// book menu, modally under Mono; the tests click its items themselves</summary>
+		public static void Menu(MainForm form, Label label)
+		{
+			typeof(MainForm).GetField("field", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(form, label);
 		}
 		
 		/// <summary>Processes window messages until done() or ten seconds pass</summary>

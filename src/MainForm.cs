@@ -823,13 +823,13 @@ namespace SMTPMailSender
 			if(!log)log = logtofile;
 			FileStream fs = null;
 			StreamWriter log_sw = null;
+			if (e.Error != null) exitCode = 1;
 			
 			if(log){
 				fs = new FileStream(this.logfilepath, FileMode.Append, FileAccess.Write);
 				log_sw = new StreamWriter(fs);
 				if (e.Error != null){
 					log_sw.WriteLine(DateTime.Now.ToString() + "\t" + e.Error.Message);
-					exitCode = 1;
 				}
 				else{
 					log_sw.WriteLine(DateTime.Now.ToString() + "\tMessage sent successfully");

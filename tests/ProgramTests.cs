@@ -48,7 +48,7 @@ namespace SMTPMailSender.Tests
 		}
 		
 		[Fact]
-		public void FailedSendExitsWithOneAndLogsToTheLogFile()
+		public void FailedSendExitsWithOneAndIsLoggedToTheLogFile()
 		{
 			TcpListener closed = new TcpListener(IPAddress.Loopback, 0);
 			closed.Start();
@@ -63,6 +63,8 @@ namespace SMTPMailSender.Tests
 			string text = File.ReadAllText(log);
 			Assert.Contains("Connecting to 127.0.0.1:" + port, text);
 			Assert.DoesNotContain("Message sent successfully", text);
+			// Without logging the exit code tells the same
+			Assert.Equal(1, T.RunProgram("-send", "-c", T.Config(dir, port), "-t", "you@example.com"));
 		}
 	}
 }

@@ -126,7 +126,9 @@ namespace SMTPMailSender.Tests
 			ProcessStartInfo psi = new ProcessStartInfo("mono", "\"" + Exe + "\" " + string.Join(" ", args.Select(a => "\"" + a + "\"")));
 			psi.UseShellExecute = false;
 			using (Process p = Process.Start(psi)) {
-				Assert.True(p.WaitForExit(60000), "the program did not exit");
+				bool exited = p.WaitForExit(60000);
+				if (!exited) p.Kill();
+				Assert.True(exited, "the program did not exit");
 				return p.ExitCode;
 			}
 		}

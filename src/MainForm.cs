@@ -147,17 +147,16 @@ namespace SMTPMailSender
 			// the designer texts.
 			if(!File.Exists(filename))return;
 			
-			StreamReader srLanguage = new StreamReader(filename, Encoding.UTF7);
+			StreamReader srLanguage = new StreamReader(filename, Encoding.UTF8);
 			string line = "";
 			string find = "";
 			string replace = "";
 			
 			while(srLanguage.Peek()>=0){
 				line = srLanguage.ReadLine();
-				if(!line.StartsWith("#") && !line.StartsWith("//")){
-					// Every line that is not a comment must contain '=', otherwise IndexOf gives
-					// -1 and Substring throws. Everything after the first '=' is the replacement,
-					// so it may itself hold '='.
+				// Lines without '=', blank ones among them, are skipped like comments.
+				if(!line.StartsWith("#") && !line.StartsWith("//") && line.Contains("=")){
+					// Everything after the first '=' is the replacement, so it may itself hold '='.
 					find = line.Substring(0, line.IndexOf('='));
 					replace = line.Substring(line.IndexOf('=') + 1);
 					// This key also sets the title prefix used by tTo_TextChanged, which no
@@ -452,7 +451,8 @@ namespace SMTPMailSender
 				line = srAddressBook.ReadLine();
 				mi = new MenuItem();
 				mi.Tag = line;
-				mi.Text = line.Substring(0, line.IndexOf('<')-1);
+				// An entry without a name before '<' shows the whole line.
+				mi.Text = line.IndexOf('<') > 0 ? line.Substring(0, line.IndexOf('<')-1) : line;
 				mi.Click += this.addressBookItem_Click;
 				
 				// Create new columns to fit frequently used emails, 30 seems a nice amount
@@ -800,6 +800,7 @@ namespace SMTPMailSender
 				sw.Close();
 				sw.Dispose();
 				MessageBox.Show(ex.Message + Environment.NewLine + Environment.NewLine + "The error that has occurred is less than optimally handled. A log file has been generated in " + Application.StartupPath + " for further debugging if necessary.", "An error has occured.", MessageBoxButtons.OK, MessageBoxIcon.Hand, MessageBoxDefaultButton.Button1, MessageBoxOptions.ServiceNotification);
+				ResetForm();
 			}
 			finally{
 				// Finally close the log file we've been caching to

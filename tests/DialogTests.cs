@@ -111,9 +111,11 @@ namespace SMTPMailSender.Tests
 		{
 			T.Ui(() => {
 				string dir = T.Dir();
-				string book = T.File(dir, "book.conf", "A One <a@example.com>\nB Two <b@example.com>\nC Three <c@example.com>\n");
+				string book = T.File(dir, "book.conf", "A One <a@example.com>\nB Two <b@example.com>\nC Three <c@example.com>\nd@example.com\n");
 				MainForm form = new MainForm(new[] { "-c", T.Config(dir, 25), "-addbook", book });
 				form.Show();
+				// An entry without a name shows its address
+				Assert.Equal("d@example.com", T.Get<ContextMenu>(form, "addressBook").MenuItems[6].Text);
 				TextBox tCC = T.Get<TextBox>(form, "tCC");
 				T.Menu(form, T.Get<Label>(form, "lCC"));
 				foreach (DialogResult answer in new[] { DialogResult.OK, DialogResult.Cancel }) {

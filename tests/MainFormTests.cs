@@ -61,15 +61,18 @@ namespace SMTPMailSender.Tests
 		}
 		
 		[Fact]
-		public void BadAddressesShowTheirMessagesAndNothingIsSent()
+		public void BadAddressesAndAMissingAttachmentShowTheirMessagesAndNothingIsSent()
 		{
 			using (SmtpTestServer smtp = new SmtpTestServer()) {
 				T.Ui(() => {
-					MainForm form = new MainForm(new[] { "-c", T.Config(T.Dir(), smtp.Port) });
+					string dir = T.Dir();
+					MainForm form = new MainForm(new[] { "-c", T.Config(dir, smtp.Port), "-a", T.File(dir, "gone.txt", "gone") });
 					form.Show();
+					File.Delete(Path.Combine(dir, "gone.txt"));
 					foreach (string[] c in new[] {
 						new[] { "me@example.com", "not an address", "Invalid email address" },
-						new[] { "", "to@example.com", "Blank email address error" } }) {
+						new[] { "", "to@example.com", "Blank email address error" },
+						new[] { "me@example.com", "to@example.com", "An error has occured." } }) {
 						T.Get<TextBox>(form, "tFrom").Text = c[0];
 						T.Get<TextBox>(form, "tTo").Text = c[1];
 						string shown = null;
@@ -112,10 +115,11 @@ namespace SMTPMailSender.Tests
 		{
 			T.Ui(() => {
 				string dir = T.Dir();
-				string lang = T.File(dir, "de.txt", "# comment\nFrom:=Absender:\nSettings=Optionen\nOptionen=Einstellungen\nSend a message=Nachricht an\n");
+				string lang = T.File(dir, "de.txt", "# comment\nFrom:=Absender:\n\nTo:=Empfänger + Kopie:\nSettings=Optionen\nOptionen=Einstellungen\nSend a message=Nachricht an\n");
 				MainForm form = new MainForm(new[] { "-c", T.Config(dir, 25, "lang=" + lang + "\n") });
 				
 				Assert.Equal("Absender:", T.Get<Label>(form, "lFrom").Text);
+				Assert.Equal("Empfänger + Kopie:", T.Get<Label>(form, "lTo").Text);
 				Assert.Equal("Einstellungen", T.Get<Button>(form, "bServerSettings").Text);
 				T.Get<TextBox>(form, "tTo").Text = "a@example.com";
 				Assert.Equal("Nachricht an a@example.com", form.Text);

@@ -773,7 +773,7 @@ namespace SMTPMailSender
 				}
 				// SendAsync returns at once and the outcome arrives in smtp_SendCompleted. That
 				// handler opens the log again because the finally block below closes it first.
-				smtp.SendAsync(message, null);
+				smtp.SendAsync(message, message);
 			
 			} catch(FormatException fe){
 				// Bad email address specified
@@ -818,6 +818,8 @@ namespace SMTPMailSender
 		/// </summary>
 		private void smtp_SendCompleted(object sender, AsyncCompletedEventArgs e)
 		{
+			// The message came as the user token; disposing its attachments closes their files.
+			((MailMessage)e.UserState).Attachments.Dispose();
 			
 			// Initialize log settings
 			bool log = int2bool(int.Parse(configSettings["logtofile"]));
@@ -998,7 +1000,9 @@ namespace SMTPMailSender
 		/// </summary>
 		private void pStatus_Paint(object sender, System.Windows.Forms.PaintEventArgs e)
 		{
-			e.Graphics.DrawRectangle(new Pen(Brushes.Black, 2), 2, 2, pStatus.ClientRectangle.Width-4, pStatus.ClientRectangle.Height-4);
+			using(Pen pen = new Pen(Brushes.Black, 2)){
+				e.Graphics.DrawRectangle(pen, 2, 2, pStatus.ClientRectangle.Width-4, pStatus.ClientRectangle.Height-4);
+			}
 		}
 		
 		#region Drag-and-drop

@@ -909,7 +909,7 @@ namespace SMTPMailSender
 		/// </summary>
 		/// <returns></returns>
 		private string BytesToOther(long bytes){
-			double bytes_double = (double)bytes;
+			double bytes_double = bytes;
 			
 			// Rounds to one decimal, so 1536 gives "1.5KB" and 5242880 gives "5MB". From 1 TiB up,
 			// the plain byte count is returned without a unit.
@@ -917,13 +917,13 @@ namespace SMTPMailSender
 				return Math.Round(bytes_double, 1) + "B";
 			}
 			else if(bytes_double<1024*1024){
-				return Math.Round((double)bytes_double/1024, 1) + "KB";
+				return Math.Round(bytes_double/1024, 1) + "KB";
 			}
 			else if(bytes_double<1024*1024*1024){
-				return Math.Round((double)bytes_double/1024/1024, 1) + "MB";
+				return Math.Round(bytes_double/1024/1024, 1) + "MB";
 			}
 			else if(bytes_double<1024L*1024*1024*1024){
-				return Math.Round((double)bytes_double/1024/1024/1024, 1) + "GB";
+				return Math.Round(bytes_double/1024/1024/1024, 1) + "GB";
 			}else{
 				return bytes.ToString();
 			}

@@ -14,38 +14,38 @@ namespace SMTPMailSender.Tests
 		[Fact]
 		public void SettingsOkSavesEveryFieldAndCancelSavesNothing()
 		{
-			T.Ui(() => {
-				string config = T.Config(T.Dir(), 2525);
+			Helpers.Ui(() => {
+				string config = Helpers.Config(Helpers.Dir(), 2525);
 				MainForm form = new MainForm(new[] { "-c", config });
 				string shown = null;
-				T.When<ServerSettings>(d => {
-					shown = T.Get<TextBox>(d, "tServer").Text + ":" + T.Get<NumericUpDown>(d, "nPort").Value;
-					T.Get<TextBox>(d, "tServer").Text = "mail.example.com";
-					T.Get<NumericUpDown>(d, "nPort").Value = 587;
-					T.Get<CheckBox>(d, "chRequireSSL").Checked = true;
-					T.Get<CheckBox>(d, "chRequireAuthentication").Checked = true;
-					T.Get<TextBox>(d, "tUsername").Text = "alice";
-					T.Get<TextBox>(d, "tPassword").Text = "s3cret";
-					T.Get<CheckBox>(d, "chLogToFile").Checked = true;
-					T.Get<CheckBox>(d, "chAdvertiseHS").Checked = true;
-					T.Get<Button>(d, "bOK").PerformClick();
+				Helpers.When<ServerSettings>(d => {
+					shown = Helpers.Get<TextBox>(d, "tServer").Text + ":" + Helpers.Get<NumericUpDown>(d, "nPort").Value;
+					Helpers.Get<TextBox>(d, "tServer").Text = "mail.example.com";
+					Helpers.Get<NumericUpDown>(d, "nPort").Value = 587;
+					Helpers.Get<CheckBox>(d, "chRequireSSL").Checked = true;
+					Helpers.Get<CheckBox>(d, "chRequireAuthentication").Checked = true;
+					Helpers.Get<TextBox>(d, "tUsername").Text = "alice";
+					Helpers.Get<TextBox>(d, "tPassword").Text = "s3cret";
+					Helpers.Get<CheckBox>(d, "chLogToFile").Checked = true;
+					Helpers.Get<CheckBox>(d, "chAdvertiseHS").Checked = true;
+					Helpers.Get<Button>(d, "bOK").PerformClick();
 				});
 				// The language is left as it was, so no restart is asked for
-				T.Call(form, "bServerSettings_Click", null, EventArgs.Empty);
+				Helpers.Call(form, "bServerSettings_Click", null, EventArgs.Empty);
 				
 				Assert.Equal("127.0.0.1:2525", shown);
 				string[] lines = File.ReadAllLines(config);
 				foreach (string line in new[] { "server=mail.example.com", "port=587", "sslrequired=1", "authrequired=1",
-					"username=" + T.B64("alice"), "password=" + T.B64("s3cret"), "logtofile=1", "adverths=1" })
+					"username=" + Helpers.B64("alice"), "password=" + Helpers.B64("s3cret"), "logtofile=1", "adverths=1" })
 					Assert.Contains(line, lines);
 				Assert.Contains(lines, l => l.StartsWith("compfont=") && l.EndsWith("|8.25"));
 				
 				string saved = File.ReadAllText(config);
-				T.When<ServerSettings>(d => {
-					T.Get<TextBox>(d, "tServer").Text = "other.example.com";
-					T.Get<Button>(d, "bCancel").PerformClick();
+				Helpers.When<ServerSettings>(d => {
+					Helpers.Get<TextBox>(d, "tServer").Text = "other.example.com";
+					Helpers.Get<Button>(d, "bCancel").PerformClick();
 				});
-				T.Call(form, "bServerSettings_Click", null, EventArgs.Empty);
+				Helpers.Call(form, "bServerSettings_Click", null, EventArgs.Empty);
 				Assert.Equal(saved, File.ReadAllText(config));
 				form.Dispose();
 			});
@@ -54,11 +54,11 @@ namespace SMTPMailSender.Tests
 		[Fact]
 		public void FirstStartWithoutAConfigOpensTheSettings()
 		{
-			T.Ui(() => {
-				string config = Path.Combine(T.Dir(), "new.conf");
-				T.When<ServerSettings>(d => {
-					T.Get<TextBox>(d, "tServer").Text = "first.example.com";
-					T.Get<Button>(d, "bOK").PerformClick();
+			Helpers.Ui(() => {
+				string config = Path.Combine(Helpers.Dir(), "new.conf");
+				Helpers.When<ServerSettings>(d => {
+					Helpers.Get<TextBox>(d, "tServer").Text = "first.example.com";
+					Helpers.Get<Button>(d, "bOK").PerformClick();
 				});
 				MainForm form = new MainForm(new[] { "-c", config });
 				Assert.Contains("server=first.example.com", File.ReadAllLines(config));
@@ -69,38 +69,38 @@ namespace SMTPMailSender.Tests
 		[Fact]
 		public void AddressBookEditorSavesTheEntriesThatTheMenuThenAdds()
 		{
-			T.Ui(() => {
-				string dir = T.Dir();
+			Helpers.Ui(() => {
+				string dir = Helpers.Dir();
 				string book = Path.Combine(dir, "book.conf");
-				MainForm form = new MainForm(new[] { "-c", T.Config(dir, 25), "-addbook", book });
+				MainForm form = new MainForm(new[] { "-c", Helpers.Config(dir, 25), "-addbook", book });
 				form.Show();
-				Label lCC = T.Get<Label>(form, "lCC");
-				T.Menu(form, lCC);
-				T.When<AddEntry>(d => {
+				Label lCC = Helpers.Get<Label>(form, "lCC");
+				Helpers.Menu(form, lCC);
+				Helpers.When<AddEntry>(d => {
 					foreach (string[] entry in new[] { new[] { "Alice Smith", "alice@example.com" }, new[] { "Bob Jones", "bob@example.com" } }) {
-						T.Get<TextBox>(d, "tName").Text = entry[0];
-						T.Get<TextBox>(d, "tAddress").Text = entry[1];
-						T.Get<Button>(d, "bAdd").PerformClick();
+						Helpers.Get<TextBox>(d, "tName").Text = entry[0];
+						Helpers.Get<TextBox>(d, "tAddress").Text = entry[1];
+						Helpers.Get<Button>(d, "bAdd").PerformClick();
 					}
-					T.Get<ListBox>(d, "lbAddresses").SelectedIndex = 0;
-					T.Get<Button>(d, "bRemove").PerformClick();
-					T.Get<Button>(d, "bOK").PerformClick();
+					Helpers.Get<ListBox>(d, "lbAddresses").SelectedIndex = 0;
+					Helpers.Get<Button>(d, "bRemove").PerformClick();
+					Helpers.Get<Button>(d, "bOK").PerformClick();
 				});
-				T.Get<ContextMenu>(form, "addressBook").MenuItems[0].PerformClick();
+				Helpers.Get<ContextMenu>(form, "addressBook").MenuItems[0].PerformClick();
 				
 				Assert.Equal(new[] { "Bob Jones <bob@example.com>" }, File.ReadAllLines(book));
-				Assert.Contains("Bob Jones <bob@example.com>", T.Get<TextBox>(form, "tTo").AutoCompleteCustomSource.Cast<string>());
-				MenuItem bob = T.Get<ContextMenu>(form, "addressBook").MenuItems[3];
+				Assert.Contains("Bob Jones <bob@example.com>", Helpers.Get<TextBox>(form, "tTo").AutoCompleteCustomSource.Cast<string>());
+				MenuItem bob = Helpers.Get<ContextMenu>(form, "addressBook").MenuItems[3];
 				Assert.Equal("Bob Jones", bob.Text);
 				bob.PerformClick();
-				Assert.Equal("Bob Jones <bob@example.com>", T.Get<TextBox>(form, "tCC").Text);
+				Assert.Equal("Bob Jones <bob@example.com>", Helpers.Get<TextBox>(form, "tCC").Text);
 				
-				T.When<AddEntry>(d => {
-					T.Get<ListBox>(d, "lbAddresses").SelectedIndex = 0;
-					T.Get<Button>(d, "bRemove").PerformClick();
-					T.Get<Button>(d, "bCancel").PerformClick();
+				Helpers.When<AddEntry>(d => {
+					Helpers.Get<ListBox>(d, "lbAddresses").SelectedIndex = 0;
+					Helpers.Get<Button>(d, "bRemove").PerformClick();
+					Helpers.Get<Button>(d, "bCancel").PerformClick();
 				});
-				T.Get<ContextMenu>(form, "addressBook").MenuItems[0].PerformClick();
+				Helpers.Get<ContextMenu>(form, "addressBook").MenuItems[0].PerformClick();
 				Assert.Equal(new[] { "Bob Jones <bob@example.com>" }, File.ReadAllLines(book));
 				form.Dispose();
 			});
@@ -109,23 +109,23 @@ namespace SMTPMailSender.Tests
 		[Fact]
 		public void SelectMultipleAddressesFillsTheClickedField()
 		{
-			T.Ui(() => {
-				string dir = T.Dir();
-				string book = T.File(dir, "book.conf", "A One <a@example.com>\nB Two <b@example.com>\nC Three <c@example.com>\nd@example.com\n");
-				MainForm form = new MainForm(new[] { "-c", T.Config(dir, 25), "-addbook", book });
+			Helpers.Ui(() => {
+				string dir = Helpers.Dir();
+				string book = Helpers.File(dir, "book.conf", "A One <a@example.com>\nB Two <b@example.com>\nC Three <c@example.com>\nd@example.com\n");
+				MainForm form = new MainForm(new[] { "-c", Helpers.Config(dir, 25), "-addbook", book });
 				form.Show();
 				// An entry without a name shows its address
-				Assert.Equal("d@example.com", T.Get<ContextMenu>(form, "addressBook").MenuItems[6].Text);
-				TextBox tCC = T.Get<TextBox>(form, "tCC");
-				T.Menu(form, T.Get<Label>(form, "lCC"));
+				Assert.Equal("d@example.com", Helpers.Get<ContextMenu>(form, "addressBook").MenuItems[6].Text);
+				TextBox tCC = Helpers.Get<TextBox>(form, "tCC");
+				Helpers.Menu(form, Helpers.Get<Label>(form, "lCC"));
 				foreach (DialogResult answer in new[] { DialogResult.OK, DialogResult.Cancel }) {
-					T.When<AddMultipleAddresses>(d => {
-						CheckedListBox list = T.Get<CheckedListBox>(d, "clbAddresses");
+					Helpers.When<AddMultipleAddresses>(d => {
+						CheckedListBox list = Helpers.Get<CheckedListBox>(d, "clbAddresses");
 						list.SetItemChecked(answer == DialogResult.OK ? 0 : 1, true);
 						list.SetItemChecked(2, true);
-						T.Get<Button>(d, answer == DialogResult.OK ? "bOK" : "bCancel").PerformClick();
+						Helpers.Get<Button>(d, answer == DialogResult.OK ? "bOK" : "bCancel").PerformClick();
 					});
-					T.Get<ContextMenu>(form, "addressBook").MenuItems[1].PerformClick();
+					Helpers.Get<ContextMenu>(form, "addressBook").MenuItems[1].PerformClick();
 					Assert.Equal("A One <a@example.com>, C Three <c@example.com>", tCC.Text);
 				}
 				form.Dispose();
@@ -141,17 +141,17 @@ namespace SMTPMailSender.Tests
 			string stubs = AppDomain.CurrentDomain.BaseDirectory;
 			while (!Directory.Exists(Path.Combine(stubs, "stubs"))) stubs = Path.GetDirectoryName(stubs);
 			Environment.SetEnvironmentVariable("PATH", Path.Combine(stubs, "stubs") + ":" + Environment.GetEnvironmentVariable("PATH"));
-			string dir = T.Dir();
+			string dir = Helpers.Dir();
 			string said = Path.Combine(dir, "said.txt");
-			T.Ui(() => {
-				MainForm form = new MainForm(new[] { "-c", T.Config(dir, 25), "-a", T.File(dir, "in folder/report.txt", "x") });
+			Helpers.Ui(() => {
+				MainForm form = new MainForm(new[] { "-c", Helpers.Config(dir, 25), "-a", Helpers.File(dir, "in folder/report.txt", "x") });
 				form.Show();
-				T.Get<ListView>(form, "lvAttachments").Items[0].Selected = true;
+				Helpers.Get<ListView>(form, "lvAttachments").Items[0].Selected = true;
 				// The stand-in writes to the standard output that it inherits: point it at a file meanwhile
 				int stdout = dup(1);
 				using (FileStream f = new FileStream(said, FileMode.Create)) {
 					dup2((int)f.SafeFileHandle.DangerousGetHandle(), 1);
-					T.Get<MenuItem>(form, "mnuOpenParent").PerformClick();
+					Helpers.Get<MenuItem>(form, "mnuOpenParent").PerformClick();
 					Thread.Sleep(1000);
 					dup2(stdout, 1);
 				}

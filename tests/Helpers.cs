@@ -92,7 +92,7 @@ namespace SMTPMailSender.Tests
 	}
 	
 	/// <summary>Files, the program's process, and the window's thread and dialogs for the tests</summary>
-	public static class T
+	public static class Helpers
 	{
 		// The build folder, not the shadow copy that the test host loads MainForm from
 		public static string Exe { get { return Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "SMTPMailSender.exe"); } }

@@ -13,15 +13,15 @@ namespace SMTPMailSender.Tests
 		[Fact]
 		public void WindowOpensWithItsResourcesAndKeepsItsPlace()
 		{
-			T.Ui(() => {
-				string dir = T.Dir();
-				string config = T.Config(dir, 25, "location=40,30\nsize=500,350\n");
-				MainForm form = new MainForm(new[] { "-c", config, "-a", T.File(dir, "report.txt", "attached text") });
+			Helpers.Ui(() => {
+				string dir = Helpers.Dir();
+				string config = Helpers.Config(dir, 25, "location=40,30\nsize=500,350\n");
+				MainForm form = new MainForm(new[] { "-c", config, "-a", Helpers.File(dir, "report.txt", "attached text") });
 				form.Show();
 				
 				Assert.NotNull(form.Icon);
-				Assert.NotNull(T.Get<PictureBox>(form, "pictureBox1").BackgroundImage);
-				ListView list = T.Get<ListView>(form, "lvAttachments");
+				Assert.NotNull(Helpers.Get<PictureBox>(form, "pictureBox1").BackgroundImage);
+				ListView list = Helpers.Get<ListView>(form, "lvAttachments");
 				Assert.Equal(1, list.SmallImageList.Images.Count);
 				Assert.Equal("report.txt (13B)", list.Items[0].Text);
 				Assert.Equal(new Point(40, 30), form.Location);
@@ -36,20 +36,20 @@ namespace SMTPMailSender.Tests
 		public void SendFromTheWindowStaysOpenWhenAsked()
 		{
 			using (SmtpTestServer smtp = new SmtpTestServer()) {
-				T.Ui(() => {
-					MainForm form = new MainForm(new[] { "-c", T.Config(T.Dir(), smtp.Port) });
+				Helpers.Ui(() => {
+					MainForm form = new MainForm(new[] { "-c", Helpers.Config(Helpers.Dir(), smtp.Port) });
 					form.Show();
-					T.Get<TextBox>(form, "tTo").Text = "to@example.com";
-					T.Get<TextBox>(form, "tCC").Text = "cc@example.com";
-					T.Get<TextBox>(form, "tBCC").Text = "bcc@example.com";
-					T.Get<TextBox>(form, "tSubject").Text = "From the window";
-					T.Get<CheckBox>(form, "chKeepOpen").Checked = true;
-					Panel panel = T.Get<Panel>(form, "MainPanel");
+					Helpers.Get<TextBox>(form, "tTo").Text = "to@example.com";
+					Helpers.Get<TextBox>(form, "tCC").Text = "cc@example.com";
+					Helpers.Get<TextBox>(form, "tBCC").Text = "bcc@example.com";
+					Helpers.Get<TextBox>(form, "tSubject").Text = "From the window";
+					Helpers.Get<CheckBox>(form, "chKeepOpen").Checked = true;
+					Panel panel = Helpers.Get<Panel>(form, "MainPanel");
 					
-					T.Get<Button>(form, "bSend").PerformClick();
+					Helpers.Get<Button>(form, "bSend").PerformClick();
 					
 					Assert.False(panel.Enabled);
-					Assert.True(T.Pump(() => panel.Enabled), "the window was not enabled again");
+					Assert.True(Helpers.Pump(() => panel.Enabled), "the window was not enabled again");
 					Assert.True(form.Visible);
 					form.Dispose();
 				});
@@ -64,24 +64,24 @@ namespace SMTPMailSender.Tests
 		public void BadAddressesAndAMissingAttachmentShowTheirMessagesAndNothingIsSent()
 		{
 			using (SmtpTestServer smtp = new SmtpTestServer()) {
-				T.Ui(() => {
-					string dir = T.Dir();
-					MainForm form = new MainForm(new[] { "-c", T.Config(dir, smtp.Port), "-a", T.File(dir, "gone.txt", "gone") });
+				Helpers.Ui(() => {
+					string dir = Helpers.Dir();
+					MainForm form = new MainForm(new[] { "-c", Helpers.Config(dir, smtp.Port), "-a", Helpers.File(dir, "gone.txt", "gone") });
 					form.Show();
 					File.Delete(Path.Combine(dir, "gone.txt"));
 					foreach (string[] c in new[] {
 						new[] { "me@example.com", "not an address", "Invalid email address" },
 						new[] { "", "to@example.com", "Blank email address error" },
 						new[] { "me@example.com", "to@example.com", "An error has occured." } }) {
-						T.Get<TextBox>(form, "tFrom").Text = c[0];
-						T.Get<TextBox>(form, "tTo").Text = c[1];
+						Helpers.Get<TextBox>(form, "tFrom").Text = c[0];
+						Helpers.Get<TextBox>(form, "tTo").Text = c[1];
 						string shown = null;
-						T.When<Form>(box => { shown = box.Text; box.Close(); }, box => box != form);
+						Helpers.When<Form>(box => { shown = box.Text; box.Close(); }, box => box != form);
 						
-						T.Call(form, "bSend_Click", null, EventArgs.Empty);
+						Helpers.Call(form, "bSend_Click", null, EventArgs.Empty);
 						
 						Assert.Equal(c[2], shown);
-						Assert.True(T.Get<Panel>(form, "MainPanel").Enabled);
+						Assert.True(Helpers.Get<Panel>(form, "MainPanel").Enabled);
 					}
 					form.Dispose();
 				});
@@ -92,17 +92,17 @@ namespace SMTPMailSender.Tests
 		[Fact]
 		public void MailtoLinkFillsTheForm()
 		{
-			T.Ui(() => {
+			Helpers.Ui(() => {
 				// -compose takes no other option, so the default config beside the program is read
 				string config = Path.Combine(Application.StartupPath, "config.conf");
 				File.WriteAllText(config, "from=me@example.com\n");
 				try {
 					MainForm form = new MainForm(new[] { "-compose", "mailto:to@example.com?subject=Hello%20there&body=Line%20one&cc=cc@example.com&bcc=bcc@example.com" });
-					Assert.Equal("to@example.com", T.Get<TextBox>(form, "tTo").Text);
-					Assert.Equal("Hello there", T.Get<TextBox>(form, "tSubject").Text);
-					Assert.Equal("Line one", T.Get<TextBox>(form, "tBody").Text);
-					Assert.Equal("cc@example.com", T.Get<TextBox>(form, "tCC").Text);
-					Assert.Equal("bcc@example.com", T.Get<TextBox>(form, "tBCC").Text);
+					Assert.Equal("to@example.com", Helpers.Get<TextBox>(form, "tTo").Text);
+					Assert.Equal("Hello there", Helpers.Get<TextBox>(form, "tSubject").Text);
+					Assert.Equal("Line one", Helpers.Get<TextBox>(form, "tBody").Text);
+					Assert.Equal("cc@example.com", Helpers.Get<TextBox>(form, "tCC").Text);
+					Assert.Equal("bcc@example.com", Helpers.Get<TextBox>(form, "tBCC").Text);
 					form.Dispose();
 				} finally {
 					File.Delete(config);
@@ -113,17 +113,17 @@ namespace SMTPMailSender.Tests
 		[Fact]
 		public void LanguageFileTranslatesTextsInOrderAndTheTitle()
 		{
-			T.Ui(() => {
-				string dir = T.Dir();
-				string lang = T.File(dir, "de.txt", "# comment\nFrom:=Absender:\n\nTo:=Empfänger + Kopie:\nSettings=Optionen\nOptionen=Einstellungen\nSend a message=Nachricht an\n");
-				MainForm form = new MainForm(new[] { "-c", T.Config(dir, 25, "lang=" + lang + "\n") });
+			Helpers.Ui(() => {
+				string dir = Helpers.Dir();
+				string lang = Helpers.File(dir, "de.txt", "# comment\nFrom:=Absender:\n\nTo:=Empfänger + Kopie:\nSettings=Optionen\nOptionen=Einstellungen\nSend a message=Nachricht an\n");
+				MainForm form = new MainForm(new[] { "-c", Helpers.Config(dir, 25, "lang=" + lang + "\n") });
 				
-				Assert.Equal("Absender:", T.Get<Label>(form, "lFrom").Text);
-				Assert.Equal("Empfänger + Kopie:", T.Get<Label>(form, "lTo").Text);
-				Assert.Equal("Einstellungen", T.Get<Button>(form, "bServerSettings").Text);
-				T.Get<TextBox>(form, "tTo").Text = "a@example.com";
+				Assert.Equal("Absender:", Helpers.Get<Label>(form, "lFrom").Text);
+				Assert.Equal("Empfänger + Kopie:", Helpers.Get<Label>(form, "lTo").Text);
+				Assert.Equal("Einstellungen", Helpers.Get<Button>(form, "bServerSettings").Text);
+				Helpers.Get<TextBox>(form, "tTo").Text = "a@example.com";
 				Assert.Equal("Nachricht an a@example.com", form.Text);
-				T.Get<TextBox>(form, "tTo").Text = "a@example.com, b@example.com";
+				Helpers.Get<TextBox>(form, "tTo").Text = "a@example.com, b@example.com";
 				Assert.Equal("Nachricht an multiple recipients", form.Text);
 				form.Dispose();
 			});
@@ -132,15 +132,15 @@ namespace SMTPMailSender.Tests
 		[Fact]
 		public void HideTxtHidesTheNamedControls()
 		{
-			T.Ui(() => {
+			Helpers.Ui(() => {
 				string hide = Path.Combine(Application.StartupPath, "hide.txt");
 				File.WriteAllText(hide, "# not a name\n\nbInsert\nlBCC\n");
 				try {
-					MainForm form = new MainForm(new[] { "-c", T.Config(T.Dir(), 25) });
+					MainForm form = new MainForm(new[] { "-c", Helpers.Config(Helpers.Dir(), 25) });
 					form.Show();
-					Assert.False(T.Get<Button>(form, "bInsert").Visible);
-					Assert.False(T.Get<Label>(form, "lBCC").Visible);
-					Assert.True(T.Get<Button>(form, "bOpenFile").Visible);
+					Assert.False(Helpers.Get<Button>(form, "bInsert").Visible);
+					Assert.False(Helpers.Get<Label>(form, "lBCC").Visible);
+					Assert.True(Helpers.Get<Button>(form, "bOpenFile").Visible);
 					form.Dispose();
 				} finally {
 					File.Delete(hide);
@@ -151,10 +151,10 @@ namespace SMTPMailSender.Tests
 		[Fact]
 		public void BodyFileIsAppendedOnceThoughTheArgumentsAreReadTwice()
 		{
-			T.Ui(() => {
-				string dir = T.Dir();
-				MainForm form = new MainForm(new[] { "-c", T.Config(dir, 25), "-b", T.File(dir, "body.txt", "From a file") });
-				Assert.Equal("From a file" + Environment.NewLine, T.Get<TextBox>(form, "tBody").Text);
+			Helpers.Ui(() => {
+				string dir = Helpers.Dir();
+				MainForm form = new MainForm(new[] { "-c", Helpers.Config(dir, 25), "-b", Helpers.File(dir, "body.txt", "From a file") });
+				Assert.Equal("From a file" + Environment.NewLine, Helpers.Get<TextBox>(form, "tBody").Text);
 				form.Dispose();
 			});
 		}
@@ -162,23 +162,23 @@ namespace SMTPMailSender.Tests
 		[Fact]
 		public void AttachmentsAreAddedOnceFromFoldersSelectedAllAndDeleted()
 		{
-			T.Ui(() => {
-				string dir = T.Dir();
-				string a = T.File(dir, "a.txt", "a");
-				T.File(dir, "folder/sub/b.txt", "b");
-				MainForm form = new MainForm(new[] { "-c", T.Config(dir, 25), "-a", a, "-a", a });
+			Helpers.Ui(() => {
+				string dir = Helpers.Dir();
+				string a = Helpers.File(dir, "a.txt", "a");
+				Helpers.File(dir, "folder/sub/b.txt", "b");
+				MainForm form = new MainForm(new[] { "-c", Helpers.Config(dir, 25), "-a", a, "-a", a });
 				form.Show();
-				ListView list = T.Get<ListView>(form, "lvAttachments");
+				ListView list = Helpers.Get<ListView>(form, "lvAttachments");
 				Assert.Equal(1, list.Items.Count);
 				
 				IDataObject drop = new DataObject(DataFormats.FileDrop, new[] { Path.Combine(dir, "folder"), a });
-				T.Call(form, "lvAttachments_DragDrop", list, new DragEventArgs(drop, 0, 0, 0, DragDropEffects.All, DragDropEffects.All));
+				Helpers.Call(form, "lvAttachments_DragDrop", list, new DragEventArgs(drop, 0, 0, 0, DragDropEffects.All, DragDropEffects.All));
 				Assert.Equal(new[] { "a.txt (1B)", "b.txt (1B)" }, list.Items.Cast<ListViewItem>().Select(i => i.Text));
 				
-				T.Call(form, "lvAttachments_KeyDown", list, new KeyEventArgs(Keys.A | Keys.Control));
+				Helpers.Call(form, "lvAttachments_KeyDown", list, new KeyEventArgs(Keys.A | Keys.Control));
 				Assert.Equal(2, list.SelectedItems.Count);
-				Assert.False(T.Get<MenuItem>(form, "mnuOpenParent").Enabled);
-				T.Call(form, "lvAttachments_KeyUp", list, new KeyEventArgs(Keys.Delete));
+				Assert.False(Helpers.Get<MenuItem>(form, "mnuOpenParent").Enabled);
+				Helpers.Call(form, "lvAttachments_KeyUp", list, new KeyEventArgs(Keys.Delete));
 				Assert.Equal(0, list.Items.Count);
 				form.Dispose();
 			});

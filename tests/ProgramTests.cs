@@ -13,10 +13,10 @@ namespace SMTPMailSender.Tests
 		public void UnattendedSendGoesThroughTheConfigNamedByDashC()
 		{
 			using (SmtpTestServer smtp = new SmtpTestServer()) {
-				string dir = T.Dir();
-				string attachment = T.File(dir, "report.txt", "attached text");
+				string dir = Helpers.Dir();
+				string attachment = Helpers.File(dir, "report.txt", "attached text");
 				
-				int code = T.RunProgram("-send", "-c", T.Config(dir, smtp.Port), "-f", "me@example.com", "-t", "you@example.com",
+				int code = Helpers.RunProgram("-send", "-c", Helpers.Config(dir, smtp.Port), "-f", "me@example.com", "-t", "you@example.com",
 					"-s", "Unattended", "-b", "Hello body", "-a", attachment);
 				
 				Assert.Equal(0, code);
@@ -26,9 +26,9 @@ namespace SMTPMailSender.Tests
 				Assert.Contains("Subject: Unattended", m.Data);
 				Assert.Contains("Hello body", m.Data);
 				Assert.Contains("filename=report.txt", m.Data);
-				Assert.Contains(T.B64("attached text"), m.Data);
+				Assert.Contains(Helpers.B64("attached text"), m.Data);
 				// -c is read, so no default config is created beside the program
-				Assert.False(File.Exists(Path.Combine(Path.GetDirectoryName(T.Exe), "config.conf")));
+				Assert.False(File.Exists(Path.Combine(Path.GetDirectoryName(Helpers.Exe), "config.conf")));
 			}
 		}
 		
@@ -36,10 +36,10 @@ namespace SMTPMailSender.Tests
 		public void StoredCredentialsAreSentWhenTheConfigRequiresAuthentication()
 		{
 			using (SmtpTestServer smtp = new SmtpTestServer(true)) {
-				string dir = T.Dir();
-				string config = T.Config(dir, smtp.Port, "authrequired=1\nusername=" + T.B64("alice") + "\npassword=" + T.B64("s3cret pass") + "\n");
+				string dir = Helpers.Dir();
+				string config = Helpers.Config(dir, smtp.Port, "authrequired=1\nusername=" + Helpers.B64("alice") + "\npassword=" + Helpers.B64("s3cret pass") + "\n");
 				
-				Assert.Equal(0, T.RunProgram("-send", "-c", config, "-t", "you@example.com"));
+				Assert.Equal(0, Helpers.RunProgram("-send", "-c", config, "-t", "you@example.com"));
 				
 				Received m = smtp.Messages.Single();
 				Assert.Equal("alice", m.User);
@@ -54,17 +54,17 @@ namespace SMTPMailSender.Tests
 			closed.Start();
 			int port = ((IPEndPoint)closed.LocalEndpoint).Port;
 			closed.Stop();
-			string dir = T.Dir();
+			string dir = Helpers.Dir();
 			string log = Path.Combine(dir, "send.log");
 			
-			int code = T.RunProgram("-send", "-c", T.Config(dir, port), "-t", "you@example.com", "-log", "-logfile", log);
+			int code = Helpers.RunProgram("-send", "-c", Helpers.Config(dir, port), "-t", "you@example.com", "-log", "-logfile", log);
 			
 			Assert.Equal(1, code);
 			string text = File.ReadAllText(log);
 			Assert.Contains("Connecting to 127.0.0.1:" + port, text);
 			Assert.DoesNotContain("Message sent successfully", text);
 			// Without logging the exit code tells the same
-			Assert.Equal(1, T.RunProgram("-send", "-c", T.Config(dir, port), "-t", "you@example.com"));
+			Assert.Equal(1, Helpers.RunProgram("-send", "-c", Helpers.Config(dir, port), "-t", "you@example.com"));
 		}
 	}
 }
